@@ -48,6 +48,7 @@ namespace NBioServicex32
     /// The SDK objects and the in-memory template list are created once per instance and used by
     /// every call. Security level and window style set by one call stay in effect for the next.
     /// </summary>
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
     public class NBioSrvx32 : INBioSrvx32
     {
         #region "Variaveis Locais"
