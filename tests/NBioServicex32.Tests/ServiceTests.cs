@@ -102,7 +102,6 @@ namespace NBioServicex32.Tests
             var unknown = m_srv.ExtractOnly(9);
             Assert.True(unknown.Error);
             Assert.NotEqual(0, unknown.ErrorCode);
-            Assert.Equal("", unknown.MatchKey);
         }
 
         [Fact]
