@@ -129,13 +129,17 @@ namespace NBioServicex32
             try
             {
                 NBio32Enroll.NBioEnrolledFP nbioenrconverted = nbioenroll.EnrollFP(DeviceID, StoredTextFIR, MaxFingerCount, SecurityLevel, ParentWindowHandle);
-                return new NBioEnrolledFP(nbioenrconverted.TextEncodedFir, nbioenrconverted.ByteFir, nbioenrconverted.FingerCount);
+                return new NBioEnrolledFP(nbioenrconverted.TextEncodedFir, nbioenrconverted.ByteFir, nbioenrconverted.FingerCount) { Error = nbioenrconverted.Error };
             }
             catch (Exception)
             {
                 NBioEnrolledFP empt = new NBioEnrolledFP();
                 empt.Error = true;
                 return empt;
+            }
+            finally
+            {
+                nbioenroll.ChannelFactory.Abort();
             }
         }
 
@@ -212,6 +216,7 @@ namespace NBioServicex32
                 retobj.Error = true;
                 retobj.ErrorCode = objDevice.ErrorCode;
                 retobj.ErrorDesc = objDevice.ErrorDescription;
+                return retobj;
             }
 
             objExtraction.WindowStyle = 1;
@@ -389,6 +394,7 @@ namespace NBioServicex32
                 retobj.Error = true;
                 retobj.ErrorCode = objDevice.ErrorCode;
                 retobj.ErrorDesc = objDevice.ErrorDescription;
+                return retobj;
             }
 
             objExtraction.WindowStyle = 1;

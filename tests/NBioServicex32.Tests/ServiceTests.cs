@@ -86,6 +86,10 @@ namespace NBioServicex32.Tests
 
             Assert.True(r.Result);
             Assert.Equal("2", r.MatchKey);
+
+            var unknown = m_srv.VerifyMatchUsingHamster("A", 9, 5);
+            Assert.True(unknown.Error);
+            Assert.NotEqual(0, unknown.ErrorCode);
         }
 
         [Fact]
@@ -100,6 +104,7 @@ namespace NBioServicex32.Tests
             Assert.False(extracted.Error);
 
             var unknown = m_srv.ExtractOnly(9);
+            Assert.False(unknown.Result);
             Assert.True(unknown.Error);
             Assert.NotEqual(0, unknown.ErrorCode);
         }
