@@ -101,7 +101,7 @@ namespace NBioServicex32
                 bool autoallow = false;
                 // AllowAutoOn is true only for the entry whose enumerated value equals the
                 // requested DeviceID. If no entry matches, every device gets false.
-                if (objDevice[i] == (int)DeviceID)
+                if (objDevice[i] == DeviceID)
                 {
                     autoallow = true;
                 }
@@ -208,7 +208,7 @@ namespace NBioServicex32
                 DeviceId = 255;
             }
 
-            objDevice.Open((int)DeviceId);
+            objDevice.Open(DeviceId);
 
             if (objDevice.ErrorCode != 0)
             {
@@ -224,7 +224,7 @@ namespace NBioServicex32
             objExtraction.Capture(1);
             // The device is closed right after capture. Matching works only on the text-encoded
             // FIR.
-            objDevice.Close((int)DeviceId);
+            objDevice.Close(DeviceId);
 
             capfir = objExtraction.TextEncodeFIR;
 
@@ -365,9 +365,9 @@ namespace NBioServicex32
                 DeviceId = 255;
             }
 
-            objDevice.Open((int)DeviceId);
+            objDevice.Open(DeviceId);
             buff = objDevice.CheckFinger;
-            objDevice.Close((int)DeviceId);
+            objDevice.Close(DeviceId);
             // Any nonzero CheckFinger value counts as a finger present. The device is opened and
             // closed on every call.
             if (buff != 0)
@@ -386,7 +386,7 @@ namespace NBioServicex32
                 DeviceId = 255;
             }
 
-            objDevice.Open((int)DeviceId);
+            objDevice.Open(DeviceId);
 
             if (objDevice.ErrorCode != 0)
             {
@@ -400,7 +400,7 @@ namespace NBioServicex32
             objExtraction.WindowStyle = 1;
 
             objExtraction.Capture(1);
-            objDevice.Close((int)DeviceId);
+            objDevice.Close(DeviceId);
 
             // MatchKey is reused here to return the captured text-encoded FIR rather than a
             // template ID.
